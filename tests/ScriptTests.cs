@@ -182,7 +182,7 @@ public class ScriptTests
 
 		RateUsManager.ShowPopup();
 		Mouse("OnMouseDown", later);
-		Mouse("OnMouseUp", close);
+		Mouse("OnMouseUp", now);
 		Assert.NotNull(Popup);
 		Tap(never);
 		Assert.Equal(0, PlayerPrefs.GetInt("NeverRateUsAgain"));
@@ -266,12 +266,14 @@ public class ScriptTests
 		var renneVel = Add<RenneVel>();
 		var view = Add<BannerHeightOffset>();
 		Host.Frame(0.1f);
-		renneVel.ShowBannerAds();
-		Assert.False(renneVel.IsBannerShown);
 		PlayerPrefs.SetInt(TutorialManager.kFinishedTutorialKey, 1);
 		renneVel.ShowBannerAds();
 		Assert.False(renneVel.IsBannerShown);
 		Add<ScreenController>();
+		PlayerPrefs.SetInt(TutorialManager.kFinishedTutorialKey, 0);
+		renneVel.ShowBannerAds();
+		Assert.False(renneVel.IsBannerShown);
+		PlayerPrefs.SetInt(TutorialManager.kFinishedTutorialKey, 1);
 		PlayerPrefs.SetInt(Game.kAdsDisabledKey, 1);
 		renneVel.ShowBannerAds();
 		Assert.False(renneVel.IsBannerShown);
