@@ -185,6 +185,11 @@ public class ScriptTests
 		Mouse("OnMouseUp", now);
 		Assert.NotNull(Popup);
 		Tap(never);
+		Tap(never);
+		Tap(close);
+		Assert.Equal(0, PlayerPrefs.GetInt("NeverRateUsAgain"));
+		RateUsManager.ShowPopup();
+		Tap(never);
 		Assert.Equal(0, PlayerPrefs.GetInt("NeverRateUsAgain"));
 		Tap(later);
 		Assert.Null(Popup);
