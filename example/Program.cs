@@ -53,25 +53,9 @@ coin.DefaultClip = new tk2dSpriteAnimationClip { frames = new[] { "coin1", "coin
 coin.gameObject.AddComponent<tk2dSpriteAnimatorPlayRandomStartingFrame>();
 Console.WriteLine("Coin starts at " + coin.ClipTime + " s, frame " + coin.CurrentFrame);
 
-// The rate-us popup asset, built inactive as an asset is out of the scene: its camera and its
-// never, later, now and close buttons, 4 units apart at the buttons' depth
+// The rate-us popup asset, and the UI camera that it switches off while it is up
+RateUsPrefab.Build();
 var uiCamera = new GameObject("UI Root").AddComponent<UICamera>();
-var popup = new GameObject("RateUsPrefab");
-popup.SetActive(false);
-var rateUs = popup.AddComponent<RateUsManager>();
-var popupCamera = new GameObject("RateUsCamera");
-popupCamera.transform.parent = popup.transform;
-Host.SetField(rateUs, "rateUsCamera", popupCamera.AddComponent<Camera>());
-string[] buttons = { "never", "later", "now", "close" };
-for (int i = 0; i < buttons.Length; i++)
-{
-	var button = new GameObject(buttons[i]);
-	button.transform.parent = popup.transform;
-	button.transform.position = new Vector3(-6f + 4f * i, 0f, -10f);
-	button.AddComponent<Renderer>();
-	Host.SetField(rateUs, buttons[i] + "Collider", button.AddComponent<BoxCollider>());
-}
-Resources.assets["RateUsPackage/RateUsPrefab"] = popup;
 
 void Run(float seconds)
 {
@@ -79,10 +63,10 @@ void Run(float seconds)
 		Host.Frame(0.1f);
 }
 
-// A tap on a popup button, at its place on the 800 x 480 screen
+// A tap on a popup button
 void Click(int button)
 {
-	Input.mousePosition = new Vector3(112f + 192f * button, 240f, 0f);
+	Input.mousePosition = RateUsPrefab.ScreenPoint(button);
 	var shown = GameObject.FindObjectOfType<RateUsManager>().gameObject;
 	shown.SendMessage("OnMouseDown");
 	shown.SendMessage("OnMouseUp");

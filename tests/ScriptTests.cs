@@ -125,33 +125,11 @@ public class ScriptTests
 		Assert.EndsWith("Error: GLD plist is null.\n", Log);
 	}
 
-	// The popup asset: its camera and its never, later, now and close buttons, 4 units apart.
-	UICamera BuildRateUsPopup()
-	{
-		var popup = new GameObject("RateUsPrefab");
-		popup.SetActive(false);
-		var rateUs = popup.AddComponent<RateUsManager>();
-		var camera = new GameObject("camera");
-		camera.transform.parent = popup.transform;
-		Host.SetField(rateUs, "rateUsCamera", camera.AddComponent<Camera>());
-		string[] buttons = { "never", "later", "now", "close" };
-		for (int i = 0; i < buttons.Length; i++)
-		{
-			var button = new GameObject(buttons[i]);
-			button.transform.parent = popup.transform;
-			button.transform.position = new Vector3(-6f + 4f * i, 0f, -10f);
-			button.AddComponent<Renderer>();
-			Host.SetField(rateUs, buttons[i] + "Collider", button.AddComponent<BoxCollider>());
-		}
-		Resources.assets["RateUsPackage/RateUsPrefab"] = popup;
-		return Add<UICamera>();
-	}
-
 	static RateUsManager Popup { get { return Object.FindObjectOfType<RateUsManager>(); } }
 
 	static void Mouse(string message, int button)
 	{
-		Input.mousePosition = new Vector3(112f + 192f * button, 240f, 0f);
+		Input.mousePosition = RateUsPrefab.ScreenPoint(button);
 		Popup.gameObject.SendMessage(message);
 	}
 
@@ -164,7 +142,8 @@ public class ScriptTests
 	[Fact]
 	public void RateUsPopupShowsUntilNeverIsSavedAndEachButtonOrEscapeClosesIt()
 	{
-		var uiCamera = BuildRateUsPopup();
+		RateUsPrefab.Build();
+		var uiCamera = Add<UICamera>();
 		RateUsManager.ShowPopup();
 		Assert.False(uiCamera.enabled);
 		Tap(now);
