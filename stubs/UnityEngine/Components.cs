@@ -57,7 +57,7 @@ namespace UnityEngine
 		public bool IsAlive(bool withChildren)
 		{
 			return Time.time < startTime + duration ||
-				withChildren && transform.children.Any(t => t.GetComponent<ParticleSystem>() != null && t.GetComponent<ParticleSystem>().IsAlive(true));
+				withChildren && transform.children.Any(t => t.GetComponent<ParticleSystem>() is ParticleSystem child && child.IsAlive(true));
 		}
 	}
 
