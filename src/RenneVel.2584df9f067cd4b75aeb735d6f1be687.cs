@@ -366,13 +366,13 @@ public class RenneVel : MonoBehaviour {
 		
 		// Hide Banner
 		var banners = PSDKMgr.Instance.GetBannersService();
-		// The flag is cleared only when the service reports an active banner. If the banner is
-		// inactive or the service is missing, _isBannerShown stays true.
+		// The service hides only an active banner; the flag is cleared in any case, so a later
+		// ShowBannerAds shows one again.
 		if(_isBannerShown == true && banners != null && banners.IsActive())
 		{
 			PSDKMgr.Instance.GetBannersService().Hide();
-			_isBannerShown = false;
 		}
+		_isBannerShown = false;
 		
 		// Banner height changed, so notify the views.
 		foreach(var bannerHeightOffset in BannerHeightOffset.multitonList)

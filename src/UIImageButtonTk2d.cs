@@ -87,7 +87,7 @@ public class UIImageButtonTk2d : MonoBehaviour
     {
         if (pressed)
         {
-            target.SetSprite(pressedSprite);
+            if (target != null) target.SetSprite(pressedSprite);
         }
         else
         {

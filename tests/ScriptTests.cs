@@ -269,6 +269,11 @@ public class ScriptTests
 		renneVel.HideBannerAds();
 		Assert.False(renneVel.IsBannerShown);
 		Assert.Equal(Vector3.zero, view.transform.position);
+		renneVel.ShowBannerAds();
+		PSDKMgr.Instance.Hide();
+		renneVel.HideBannerAds();
+		renneVel.ShowBannerAds();
+		Assert.True(PSDKMgr.Instance.IsActive());
 	}
 
 	[Fact]
