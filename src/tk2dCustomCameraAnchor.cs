@@ -190,8 +190,8 @@ public class tk2dCustomCameraAnchor: MonoBehaviour
         
         // Screen y grows upward, so Upper anchors use yMax. For 800x480 pixels, UpperRight maps to
         // (800, 480) and MiddleCenter to (400, 240).
-        float top = screenExtents.yMin;
-        float bottom = screenExtents.yMax;
+        float bottom = screenExtents.yMin;
+        float top = screenExtents.yMax;
         float midY = (top + bottom) * 0.5f;
         
         float left = screenExtents.xMin;
@@ -204,13 +204,13 @@ public class tk2dCustomCameraAnchor: MonoBehaviour
         switch (anchor)
         {
             case tk2dBaseSprite.Anchor.UpperLeft:
-                localPos = new Vector3(left, bottom, anchorCameraPos.z);
+                localPos = new Vector3(left, top, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.UpperCenter:
-                localPos = new Vector3(midX, bottom, anchorCameraPos.z);
+                localPos = new Vector3(midX, top, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.UpperRight:
-                localPos = new Vector3(right, bottom, anchorCameraPos.z);
+                localPos = new Vector3(right, top, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.MiddleLeft:
                 localPos = new Vector3(left, midY, anchorCameraPos.z);
@@ -222,33 +222,30 @@ public class tk2dCustomCameraAnchor: MonoBehaviour
                 localPos = new Vector3(right, midY, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.LowerLeft:
-                localPos = new Vector3(left, top, anchorCameraPos.z);
+                localPos = new Vector3(left, bottom, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.LowerCenter:
-                localPos = new Vector3(midX, top, anchorCameraPos.z);
+                localPos = new Vector3(midX, bottom, anchorCameraPos.z);
                 break;
             case tk2dBaseSprite.Anchor.LowerRight:
-                localPos = new Vector3(right, top, anchorCameraPos.z);
+                localPos = new Vector3(right, bottom, anchorCameraPos.z);
                 break;
         }
-        
-        Vector3 localSpacePos = localPos;
         
         // On the pixel path, ScreenToWorldPoint treats the kept z as depth from the camera. With
         // an orthographic tk2dCamera, the extents are already in its units and are written as
         // local position.
         if (anchorCameraSize == null)
         {
-            Vector3 wp = AnchorCamera.ScreenToWorldPoint(localSpacePos);
+            Vector3 wp = AnchorCamera.ScreenToWorldPoint(localPos);
             // Writing only on change avoids touching the transform every frame when nothing moved.
             if (myTransform.position != wp)
                 myTransform.position = wp;
         }
         else
         {
-            Vector3 lp = myTransform.localPosition;
-            if (lp != localSpacePos)
-                myTransform.localPosition = localSpacePos;
+            if (myTransform.localPosition != localPos)
+                myTransform.localPosition = localPos;
         }
     }
     
