@@ -569,7 +569,7 @@ public class RenneVel : MonoBehaviour {
 					// Only digits and '.' are kept from the localized price. Example: "$1.99"
 					// gives "1.99". A comma decimal such as "1,99 €" gives "199", and separators
 					// are lost from grouped amounts.
-					string result = new String(purchasedItem.localizedPriceString.Where(itemc => char.IsDigit(itemc) || itemc == '.').ToArray());
+					string result = new String(purchasedItem.localizedPriceString.Where(c => char.IsDigit(c) || c == '.').ToArray());
 
 
 					appsFlyer.ReportPurchase(result, purchasedItem.isoCurrencySymbol);
