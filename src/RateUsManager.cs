@@ -135,7 +135,7 @@ public class RateUsManager : MonoBehaviour {
 		// 1.
 		if (PlayerPrefs.GetInt(kNeverRateUsAgain) == 0)
 		{
-			Instantiate(Resources.Load(kRateUsPrefabPath) as GameObject);
+			Instantiate(Resources.Load(kRateUsPrefabPath));
 		}
     }
 
